@@ -44,9 +44,14 @@ namespace HandlingMergerV.Tests
 			return typeof(MyForm).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
 		}
 
+		private static FieldInfo Member(string name)
+		{
+			return typeof(MyForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+		}
+
 		private T Field<T>(string name)
 		{
-			return (T)typeof(MyForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+			return (T)Member(name).GetValue(form);
 		}
 
 		private string[] Items(string list)
@@ -225,11 +230,11 @@ namespace HandlingMergerV.Tests
 			CheckedListBox list = Field<CheckedListBox>("CommonList");
 			list.Items.AddRange(new object[] { "ADDER", "POLICE", "POLICE2", "BANSHEE", "POLICE3" });
 			list.SetItemChecked(3, true);
-			typeof(MyForm).GetField("currentCLB", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, list);
-			typeof(MyForm).GetField("currentSelectedInCLB", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, 2);
+			Member("currentCLB").SetValue(form, list);
+			Member("currentSelectedInCLB").SetValue(form, 2);
 			Call("CommonList_LeftMarkClick", null, EventArgs.Empty);
 			Assert.Equal(new[] { "POLICE", "POLICE2", "BANSHEE", "POLICE3" }, Marked("CommonList"));
-			typeof(MyForm).GetField("currentSelectedInCLB", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, 1);
+			Member("currentSelectedInCLB").SetValue(form, 1);
 			Call("CommonList_LeftUnmarkClick", null, EventArgs.Empty);
 			Assert.Equal(new[] { "BANSHEE" }, Marked("CommonList"));
 		}
