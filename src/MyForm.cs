@@ -37,7 +37,7 @@ namespace HandlingMergerV
 		private GroupBox groupBox4;
 		private Button UnselectAllVarVar;
 		private Button SelectAllVarVar;
-		private Button UnselectAllVerVeh;
+		private Button UnselectAllVarVeh;
 		private Button SelectAllVarVeh;
 		private Button InsertVar;
 		private Label label5;
@@ -89,7 +89,7 @@ namespace HandlingMergerV
 			groupBox4 = new GroupBox();
 			UnselectAllVarVar = new Button();
 			SelectAllVarVar = new Button();
-			UnselectAllVerVeh = new Button();
+			UnselectAllVarVeh = new Button();
 			SelectAllVarVeh = new Button();
 			InsertVar = new Button();
 			label5 = new Label();
@@ -351,7 +351,7 @@ namespace HandlingMergerV
 			// 
 			groupBox4.Controls.Add(UnselectAllVarVar);
 			groupBox4.Controls.Add(SelectAllVarVar);
-			groupBox4.Controls.Add(UnselectAllVerVeh);
+			groupBox4.Controls.Add(UnselectAllVarVeh);
 			groupBox4.Controls.Add(SelectAllVarVeh);
 			groupBox4.Controls.Add(InsertVar);
 			groupBox4.Controls.Add(label5);
@@ -386,16 +386,16 @@ namespace HandlingMergerV
 			SelectAllVarVar.UseVisualStyleBackColor = true;
 			SelectAllVarVar.Click += SelectAllVarVar_Click;
 			// 
-			// UnselectAllVerVeh
+			// UnselectAllVarVeh
 			// 
-			UnselectAllVerVeh.Cursor = Cursors.Hand;
-			UnselectAllVerVeh.Location = new Point(179, 17);
-			UnselectAllVerVeh.Name = "UnselectAllVerVeh";
-			UnselectAllVerVeh.Size = new Size(65, 25);
-			UnselectAllVerVeh.TabIndex = 17;
-			UnselectAllVerVeh.Text = "Unmark all";
-			UnselectAllVerVeh.UseVisualStyleBackColor = true;
-			UnselectAllVerVeh.Click += UnselectAllVerVeh_Click;
+			UnselectAllVarVeh.Cursor = Cursors.Hand;
+			UnselectAllVarVeh.Location = new Point(179, 17);
+			UnselectAllVarVeh.Name = "UnselectAllVarVeh";
+			UnselectAllVarVeh.Size = new Size(65, 25);
+			UnselectAllVarVeh.TabIndex = 17;
+			UnselectAllVarVeh.Text = "Unmark all";
+			UnselectAllVarVeh.UseVisualStyleBackColor = true;
+			UnselectAllVarVeh.Click += UnselectAllVarVeh_Click;
 			// 
 			// SelectAllVarVeh
 			// 
@@ -683,7 +683,7 @@ namespace HandlingMergerV
 			}
 		}
 
-		private void UnselectAllVerVeh_Click(object sender, EventArgs e)
+		private void UnselectAllVarVeh_Click(object sender, EventArgs e)
 		{
 			int j = UncommonVarVehicles.Items.Count;
 			for (int i = 0; i < j; i++)
