@@ -712,12 +712,10 @@ namespace HandlingMergerV
 
 		private void CommonList_MouseDown(object sender, MouseEventArgs e)
 		{
-			bool rightClick = e.Button == MouseButtons.Right;
-			
-			if(rightClick)
+			if(e.Button == MouseButtons.Right)
 			{
-				System.Drawing.Point mp = System.Windows.Forms.Control.MousePosition;
-				System.Drawing.Point cp = CommonList.PointToClient(mp); // Convert the screen point to client point
+				Point mp = MousePosition;
+				Point cp = CommonList.PointToClient(mp); // Convert the screen point to client point
 				
 				int selectedIndex = CommonList.IndexFromPoint(cp);
 				currentSelectedInCLB = selectedIndex;
@@ -727,20 +725,17 @@ namespace HandlingMergerV
 					ContextMenu m = new ContextMenu();
 					m.MenuItems.Add("Mark all from this category", new EventHandler(CommonList_LeftMarkClick));
 					m.MenuItems.Add("Unmark all from this category", new EventHandler(CommonList_LeftUnmarkClick));
-					System.Drawing.Point ap = System.Windows.Forms.Control.MousePosition;
-					System.Drawing.Point ep = this.PointToClient(ap); // Convert the screen point to client point
+					Point ep = PointToClient(mp); // Convert the screen point to client point
 					m.Show(this, ep);
 				}
 			}
 		}
 		private void UncommonList_MouseDown(object sender, MouseEventArgs e)
 		{
-			bool rightClick = e.Button == MouseButtons.Right;
-			
-			if(rightClick)
+			if(e.Button == MouseButtons.Right)
 			{
-				System.Drawing.Point mp = System.Windows.Forms.Control.MousePosition;
-				System.Drawing.Point cp = UncommonList.PointToClient(mp); // Convert the screen point to client point
+				Point mp = MousePosition;
+				Point cp = UncommonList.PointToClient(mp); // Convert the screen point to client point
 				int selectedIndex = UncommonList.IndexFromPoint(cp);
 				currentSelectedInCLB = selectedIndex;
 				currentCLB = UncommonList;
@@ -749,20 +744,17 @@ namespace HandlingMergerV
 					ContextMenu m = new ContextMenu();
 					m.MenuItems.Add("Mark all from this category", new EventHandler(CommonList_LeftMarkClick));
 					m.MenuItems.Add("Unmark all from this category", new EventHandler(CommonList_LeftUnmarkClick));
-					System.Drawing.Point ap = System.Windows.Forms.Control.MousePosition;
-					System.Drawing.Point ep = this.PointToClient(ap); // Convert the screen point to client point
+					Point ep = PointToClient(mp); // Convert the screen point to client point
 					m.Show(this, ep);
 				}
 			}
 		}
 		private void UncommonVarVehicles_MouseDown(object sender, MouseEventArgs e)
 		{
-			bool rightClick = e.Button == MouseButtons.Right;
-			
-			if(rightClick)
+			if(e.Button == MouseButtons.Right)
 			{
-				System.Drawing.Point mp = System.Windows.Forms.Control.MousePosition;
-				System.Drawing.Point cp = UncommonVarVehicles.PointToClient(mp); // Convert the screen point to client point
+				Point mp = MousePosition;
+				Point cp = UncommonVarVehicles.PointToClient(mp); // Convert the screen point to client point
 				int selectedIndex = UncommonVarVehicles.IndexFromPoint(cp);
 				currentSelectedInCLB = selectedIndex;
 				currentCLB = UncommonVarVehicles;
@@ -771,8 +763,7 @@ namespace HandlingMergerV
 					ContextMenu m = new ContextMenu();
 					m.MenuItems.Add("Mark all from this category", new EventHandler(CommonList_LeftMarkClick));
 					m.MenuItems.Add("Unmark all from this category", new EventHandler(CommonList_LeftUnmarkClick));
-					System.Drawing.Point ap = System.Windows.Forms.Control.MousePosition;
-					System.Drawing.Point ep = this.PointToClient(ap); // Convert the screen point to client point
+					Point ep = PointToClient(mp); // Convert the screen point to client point
 					m.Show(this, ep);
 				}
 			}
