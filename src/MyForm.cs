@@ -188,7 +188,7 @@ namespace HandlingMergerV
 			CommonList.CheckOnClick = true;
 			CommonList.Cursor = Cursors.Hand;
 			CommonList.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular,
-									   GraphicsUnit.Point, ((byte)(0)));
+									   GraphicsUnit.Point, 0);
 			CommonList.ForeColor = SystemColors.InfoText;
 			CommonList.FormattingEnabled = true;
 			CommonList.Location = new Point(7, 44);
@@ -262,7 +262,7 @@ namespace HandlingMergerV
 			Merge.Cursor = Cursors.Hand;
 			Merge.FlatStyle = FlatStyle.System;
 			Merge.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Regular,
-								  GraphicsUnit.Point, ((byte)(0)));
+								  GraphicsUnit.Point, 0);
 			Merge.Location = new Point(748, 309);
 			Merge.Name = "Merge";
 			Merge.Size = new Size(100, 45);
@@ -299,7 +299,7 @@ namespace HandlingMergerV
 			// 
 			label3.AutoSize = true;
 			label3.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular,
-								   GraphicsUnit.Point, ((byte)(0)));
+								   GraphicsUnit.Point, 0);
 			label3.ForeColor = Color.Black;
 			label3.Location = new Point(743, 16);
 			label3.MaximumSize = new Size(115, 0);
@@ -412,7 +412,7 @@ namespace HandlingMergerV
 			// 
 			InsertVar.Cursor = Cursors.Hand;
 			InsertVar.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Regular,
-									  GraphicsUnit.Point, ((byte)(0)));
+									  GraphicsUnit.Point, 0);
 			InsertVar.Location = new Point(396, 288);
 			InsertVar.Name = "InsertVar";
 			InsertVar.Size = new Size(90, 45);
@@ -425,7 +425,7 @@ namespace HandlingMergerV
 			// 
 			label5.AutoSize = true;
 			label5.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular,
-								   GraphicsUnit.Point, ((byte)(0)));
+								   GraphicsUnit.Point, 0);
 			label5.ForeColor = Color.Black;
 			label5.Location = new Point(251, 260);
 			label5.MaximumSize = new Size(130, 0);
@@ -461,7 +461,7 @@ namespace HandlingMergerV
 			// 
 			label4.AutoSize = true;
 			label4.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold,
-								   GraphicsUnit.Point, ((byte)(0)));
+								   GraphicsUnit.Point, 0);
 			label4.ForeColor = Color.Black;
 			label4.Location = new Point(12, 3);
 			label4.MaximumSize = new Size(840, 0);
@@ -491,7 +491,7 @@ namespace HandlingMergerV
 			// 
 			label7.AutoSize = true;
 			label7.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular,
-								   GraphicsUnit.Point, ((byte)(0)));
+								   GraphicsUnit.Point, 0);
 			label7.ForeColor = Color.Black;
 			label7.Location = new Point(251, 16);
 			label7.MaximumSize = new Size(95, 0);
@@ -528,7 +528,7 @@ namespace HandlingMergerV
 			// 
 			Insert.Cursor = Cursors.Hand;
 			Insert.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Regular,
-								   GraphicsUnit.Point, ((byte)(0)));
+								   GraphicsUnit.Point, 0);
 			Insert.Location = new Point(253, 289);
 			Insert.Name = "Insert";
 			Insert.Size = new Size(90, 45);
@@ -552,7 +552,7 @@ namespace HandlingMergerV
 			// 
 			label6.AutoSize = true;
 			label6.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular,
-								   GraphicsUnit.Point, ((byte)(0)));
+								   GraphicsUnit.Point, 0);
 			label6.ForeColor = Color.Red;
 			label6.Location = new Point(2, 9);
 			label6.MaximumSize = new Size(880, 0);
